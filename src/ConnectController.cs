@@ -32,6 +32,7 @@ public class ConnectController : MonoBehaviour
 
     void Start()
     {
+        InitFunc();
     }
 
     void Update()

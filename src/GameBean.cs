@@ -338,8 +338,7 @@ public class GameBean
 
 	/// <summary>
 	/// Returns -1 for a missing first date, which initLoginData treats like a gap of two or more
-	/// days. TimeSpan.Days counts whole 24-hour spans, not calendar days, so 23:00 to 01:00 the
-	/// next day gives 0.
+	/// days. Counts calendar days, so 23:00 to 01:00 the next day gives 1.
 	/// </summary>
 	public static int getDays(string date1, string date2)
 	{
@@ -349,7 +348,7 @@ public class GameBean
 		}
 		DateTime d = Convert.ToDateTime(date1);
 		DateTime d2 = Convert.ToDateTime(date2);
-		TimeSpan timeSpan = d2.Subtract(d);
+		TimeSpan timeSpan = d2.Date.Subtract(d.Date);
 		int days = timeSpan.Days;
 		return days;
 	}

@@ -533,11 +533,6 @@ public class LobbyUIController : MonoBehaviour {
                     }
                 }
 
-                // These lines run after the loop whether or not a row matched, so bear 2 is
-                // recommended and its panel opened again even after a match.
-                GameBean.tuijiePlayerId = 2;
-                GameBean.willunlockPlayerId = 2;
-                MarketingController.Instance.OpenBearPanel(1);
             }
             else if (GameBean.player_Lv[3] < 0)
             { // 直接使用第四个 

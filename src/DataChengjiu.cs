@@ -1,0 +1,6 @@
+public class DataChengjiu
+{
+	public int id;
+
+	public string des;
+}

@@ -1,0 +1,8 @@
+public class DataCollect
+{
+	public int id;
+
+	public string name;
+
+	public int[] getGuanID;
+}

@@ -1,0 +1,8 @@
+public class DataDayMission
+{
+	public int id;
+
+	public string des;
+
+	public string[] rwardType;
+}

@@ -1,0 +1,6 @@
+public class DataGGTuijian
+{
+	public int zhang;
+
+	public int guan;
+}

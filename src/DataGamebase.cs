@@ -1,0 +1,6 @@
+public class DataGamebase
+{
+	public int powerMax;
+
+	public int powerCDTIme;
+}

@@ -1,0 +1,6 @@
+public class DataPetBase
+{
+	public int id;
+
+	public string name;
+}

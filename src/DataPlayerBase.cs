@@ -1,0 +1,6 @@
+public class DataPlayerBase
+{
+	public int id;
+
+	public string name;
+}

@@ -1,0 +1,6 @@
+public class DataShopItem
+{
+	public int id;
+
+	public string name;
+}

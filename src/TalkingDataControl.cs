@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class TalkingDataControl
+{
+    /// <summary>
+    /// The analytics call of the guide's steps is only logged here; it advances the step.
+    /// </summary>
+    public static void onStep()
+    {
+        Debug.Log("TalkingData onStep " + GameBean.talkingDataYinDaoStep);
+        GameBean.talkingDataYinDaoStep++;
+    }
+}

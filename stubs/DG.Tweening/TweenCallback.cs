@@ -1,0 +1,5 @@
+// Replacement for DG.Tweening.TweenCallback (DOTween is not served).
+namespace DG.Tweening
+{
+    public delegate void TweenCallback();
+}

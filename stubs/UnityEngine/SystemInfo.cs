@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.SystemInfo.
+namespace UnityEngine
+{
+    public static class SystemInfo
+    {
+        public static string deviceModel = "stand-in device";
+    }
+}
