@@ -67,6 +67,12 @@ namespace UnityEngine
             }
         }
 
+        // The first active object of that name.
+        public static GameObject Find(string name)
+        {
+            return EngineLoop.s_objects.Find(go => go.name == name && go.activeInHierarchy);
+        }
+
         public T GetComponent<T>() where T : class
         {
             foreach (Component component in m_components)

@@ -1,0 +1,4 @@
+public enum GuideNum {
+    EnterBigMenu = 0,
+    FirstSelect_Resources = 1
+}
