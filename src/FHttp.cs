@@ -460,7 +460,7 @@ public class HttpTools
             myRequest.Timeout = GameSystemController.Instance.HttpTimeOut;
 
             myStream = myRequest.GetRequestStream();
-            myStreamWriter = new System.IO.StreamWriter(myStream, System.Text.Encoding.GetEncoding("utf-8"));
+            myStreamWriter = new System.IO.StreamWriter(myStream, new System.Text.UTF8Encoding(false));
             myStreamWriter.Write(postDataStr);
 
             myStreamWriter.Close();

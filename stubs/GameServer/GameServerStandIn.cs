@@ -17,8 +17,7 @@ namespace GameServer
     {
         public int[] switches = new int[22];
         public string newVer = "1.0.0.1";
-        public int requestCount;
-        public string lastPath;
+        public readonly List<string> paths = new List<string>();
         readonly List<(string name, byte[] data)> files = new List<(string name, byte[] data)>();
         readonly Dictionary<string, (int ram, string tag)> saves = new Dictionary<string, (int ram, string tag)>();
         static readonly JsonSerializerOptions Raw = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -109,8 +108,11 @@ namespace GameServer
 
         void Handle(HttpListenerContext c)
         {
-            Interlocked.Increment(ref requestCount);
-            string path = lastPath = c.Request.Url.AbsolutePath;
+            string path = c.Request.Url.AbsolutePath;
+            lock (paths)
+            {
+                paths.Add(path);
+            }
             string raw;
             if (c.Request.HttpMethod == "POST")
             {
