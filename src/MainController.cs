@@ -11,6 +11,5 @@ public class MainController : MonoBehaviour
     internal XMLResourcesController XMLResourcesControllerMemory
     {
         get { return m_xmlResourcesController; }
-        set { m_xmlResourcesController = value; }
     }
 }
