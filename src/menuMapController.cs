@@ -86,10 +86,7 @@ public class menuMapController : MonoBehaviour {
     }
 
     private void PlayerJumpIn() {
-        bears[curBear].gameObject.SetActive(false);
-        curBear = GameBean.player_selectPlayerID;
-        bears[curBear].gameObject.SetActive(true);
-        Play(bears[curBear], "jump_in");
+        curBear = JumpIn(bears, curBear, GameBean.player_selectPlayerID);
     }
 
     public void petJumpOut() {
@@ -98,9 +95,14 @@ public class menuMapController : MonoBehaviour {
     }
 
     private void PetJumpIn() {
-        pets[curPet].gameObject.SetActive(false);
-        curPet = GameBean.player_selectPetID;
-        pets[curPet].gameObject.SetActive(true);
-        Play(pets[curPet], "jump_in");
+        curPet = JumpIn(pets, curPet, GameBean.player_selectPetID);
+    }
+
+    /// <summary> hides the shown one, shows the selected one with its entry, and answers its index </summary>
+    private static int JumpIn(SkeletonAnimation[] anims, int shown, int selected) {
+        anims[shown].gameObject.SetActive(false);
+        anims[selected].gameObject.SetActive(true);
+        Play(anims[selected], "jump_in");
+        return selected;
     }
 }

@@ -89,8 +89,9 @@ namespace UnityEngine
         {
             lock (s_lock)
             {
-                Directory.CreateDirectory(Application.persistentDataPath);
-                File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonSerializer.Serialize(Values()));
+                string json = JsonSerializer.Serialize(Values());
+                Directory.CreateDirectory(Path.GetDirectoryName(s_file));
+                File.WriteAllText(s_file, json);
             }
         }
     }
