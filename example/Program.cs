@@ -22,7 +22,7 @@ public class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("> error: " + (e.InnerException ?? e));
+                Console.WriteLine("> error: " + (e.InnerException ?? e).Message);
             }
             Console.WriteLine(scene.State());
         }

@@ -210,11 +210,6 @@ public class Scene
         map.petStage = Make(root, "petStage");
         map.pets = Children<SkeletonAnimation>(map.petStage.transform, "pet", 4);
         map.petStage.SetActive(false);
-        for (int i = 1; i < 4; i++)
-        {
-            map.bears[i].gameObject.SetActive(false);
-            map.pets[i].gameObject.SetActive(false);
-        }
 
         GameObject levelRoot = Prefab("Prefabs/Lobby/SelectLevelUI");
         SelectLevelController select = levelRoot.AddComponent<SelectLevelController>();
@@ -263,7 +258,7 @@ public class Scene
         return LobbyUIController.s_lobbyUIController && DataBeanSelectUI.s_dataBeanSelectUI;
     }
 
-    // The toggles' wiring of the lobby made from the prefab: tabs, bears and pets, set to the saved choice.
+    // The toggles' wiring of the lobby made from the prefab: tabs, bears and pets.
     private void Wire()
     {
         LobbyUIController lobby = LobbyUIController.s_lobbyUIController;
@@ -273,8 +268,6 @@ public class Scene
         }
         m_wired = lobby;
         m_clicks.Clear();
-        lobby.labelPlayer.GetChild(GameBean.player_selectPlayerID).GetComponent<Toggle>().isOn = true;
-        lobby.labelPet.GetChild(GameBean.player_selectPetID).GetComponent<Toggle>().isOn = true;
         Wire(lobby.labelChoose.transform.GetChild(0), "selectLabelPlayer true", isOn => lobby.selectLabelPlayer(isOn));
         Wire(lobby.labelChoose.transform.GetChild(1), "selectLabelPet true", isOn => lobby.selectLabelPet(isOn));
         for (int i = 0; i < 4; i++)
@@ -301,6 +294,10 @@ public class Scene
         {
             EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture));
             return;
+        }
+        if (parts[0] == "togglePlayerWithVip")
+        {
+            throw new ArgumentException("togglePlayerWithVip is what a paid purchase runs, not a click");
         }
         Wire();
         Toggle toggle;

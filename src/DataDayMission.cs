@@ -5,4 +5,6 @@ public class DataDayMission
 	public string des;
 
 	public string[] rwardType;
+
+	public string[] rwardNum;
 }

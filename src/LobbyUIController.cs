@@ -232,6 +232,8 @@ public class LobbyUIController : MonoBehaviour {
     }
 
     public void initPlayer_pet_label() {
+        labelPlayer.transform.GetChild(GameBean.player_selectPlayerID).GetComponent<Toggle>().isOn = true;
+        labelPet.transform.GetChild(GameBean.player_selectPetID).GetComponent<Toggle>().isOn = true;
     }
 
 
@@ -876,6 +878,8 @@ public class LobbyUIController : MonoBehaviour {
     }
     /// <summary> 选择 设置宠物动画 </summary>
     public void SetPet() {
+        menuMapController.s_menuMapContrl.petJumpOut();
+        DataBeanMenuUI.Instance.setPetInfor();
     }
 
     /// <summary> 选择猴爪 </summary>
@@ -1209,30 +1213,31 @@ public class LobbyUIController : MonoBehaviour {
     /// <summary> 领取任务奖励，并刷新任务成就  参数为替代 obj的name</summary>
     public void awardRenwu(GameObject obj) {
         // The button's GameObject name carries the mission index, so the name must parse as an int
-        // and be a valid index into both beanDayMission and DATA_DayMission.
+        // and be a valid index into both beanDayMission and ToDayMissions.
         int index = int.Parse(obj.name);
         // The state is set to 2 before the refresh so the claimed mission is rebuilt in the last
         // group of the list.
         GameBean.beanDayMission[index].state = 2;
         initRenwuChengjiu();
 
-        for (int i = 0; i < GameData.DATA_DayMission[index].rwardType.Length; i++) {
+        for (int i = 0; i < GameData.ToDayMissions[index].rwardType.Length; i++) {
             // Each reward type string is parsed as an int; a non-numeric entry throws
             // FormatException here, after the state change and the list refresh have already run.
-            switch (int.Parse(GameData.DATA_DayMission[index].rwardType[i])) {
+            switch (int.Parse(GameData.ToDayMissions[index].rwardType[i])) {
                 case 0:
-
+                    GameBean.player_gold += int.Parse(GameData.ToDayMissions[index].rwardNum[i]);
                     break;
 
                 case 1:
-
+                    GameBean.player_diamond += int.Parse(GameData.ToDayMissions[index].rwardNum[i]);
                     break;
 
                 case 2:
-
+                    GameBean.player_huoyue += int.Parse(GameData.ToDayMissions[index].rwardNum[i]);
                     break;
             }
         }
+        huoyueJindu.value = GameBean.player_huoyue / 100f;
     }
    /// <summary> ------------------------------- 商店 --------------------- </summary>
     public void OpenGoldShop() {
@@ -1240,6 +1245,7 @@ public class LobbyUIController : MonoBehaviour {
         DataBeanMenuUI.Instance.CloseSkelUpgrade();
     }
     public void CloseGoldShop() {
+        MarketingController.Instance.goldShop.SetActive(false);
     }
     public void OpenDiamondShop() {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
@@ -1248,12 +1254,14 @@ public class LobbyUIController : MonoBehaviour {
 
     }
     public void CloseDiamondShop() {
+        MarketingController.Instance.diamondShop.SetActive(false);
     }
     public void OpenPowerShop() {
         Shop.Instance.OpenPowerShop();
         DataBeanMenuUI.Instance.CloseSkelUpgrade();
     }
     public void ClosePowerShop() {
+        Shop.Instance.powerShop.SetActive(false);
     }
     public void OpenBear3Panel() {
         MarketingController.Instance.OpenBearPanel(1);

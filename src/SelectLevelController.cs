@@ -29,6 +29,7 @@ public class SelectLevelController : MonoBehaviour {
 
     public void openSelectLevel() {
         mapCamera.SetActive(true);
+        levelUI.SetActive(true);
     }
 
     public void openSelectLevel(float t) {

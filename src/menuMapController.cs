@@ -20,6 +20,12 @@ public class menuMapController : MonoBehaviour {
         s_menuMapContrl = this;
         curBear = GameBean.player_selectPlayerID;
         curPet = GameBean.player_selectPetID;
+        for (int i = 0; i < bears.Length; i++) {
+            bears[i].gameObject.SetActive(i == curBear);
+        }
+        for (int i = 0; i < pets.Length; i++) {
+            pets[i].gameObject.SetActive(i == curPet);
+        }
     }
 
     private IEnumerator MoveCam(Vector3 target, float time, Action done) {
@@ -40,6 +46,7 @@ public class menuMapController : MonoBehaviour {
 
     public void backToMenu() {
         LobbyUIController.s_lobbyUIController.showMenuUI();
+        DayMissionController.s_dayMissionController.InitRedTip();
     }
 
     public void backToCover() {

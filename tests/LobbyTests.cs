@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,6 +32,12 @@ public class LobbyTests
         return string.Join(",", states);
     }
 
+    // The names of the figures shown on a stage.
+    private static string Shown(SkeletonAnimation[] figures)
+    {
+        return string.Join(",", Array.FindAll(figures, figure => figure.gameObject.activeSelf).Select(figure => figure.name));
+    }
+
     [Fact]
     public void CoverGoesToTheMenuAndBack()
     {
@@ -52,30 +61,55 @@ public class LobbyTests
     public void MissionsListByStateAndAClaimMovesToTheEnd()
     {
         Scene scene = Boot.Start();
+        GameObject red = Lobby.b_renwu.transform.Find("red").gameObject;
         GameBean.player_propNum[1] = 7;
+        GameData.ToDayMissions[1] = GameData.DATA_DayMission[4];
+        GameData.ToDayMissions[3] = GameData.DATA_DayMission[7];
         GameBean.beanDayMission[0].state = 2;
+        GameBean.beanDayMission[1].state = 1;
         GameBean.beanDayMission[3].state = 1;
-        Type(scene, "gotoMenu", "wait 2", "gotoChengjiu", "wait 1");
+        int gold = GameBean.player_gold, diamond = GameBean.player_diamond, huoyue = GameBean.player_huoyue;
+        Type(scene, "gotoMenu", "wait 2", "gotoChengjiu", "wait 1", "backChengjiu", "wait 1");
+        Assert.True(red.activeSelf);
+        Type(scene, "gotoChengjiu", "wait 1");
         Assert.Contains("missions", scene.State());
-        Assert.Equal("1,0,0,0,2", ItemStates(Lobby.renwuGrid));
+        Assert.Equal("1,1,0,0,2", ItemStates(Lobby.renwuGrid));
         Assert.Equal("7", Lobby.chengjiuUI.transform.Find("item/item2/num").GetComponent<Text>().text);
 
         Type(scene, "awardRenwu 3");
         Assert.Equal(2, GameBean.beanDayMission[3].state);
-        Assert.Equal("0,0,0,2,2", ItemStates(Lobby.renwuGrid));
+        Assert.Equal("1,0,0,2,2", ItemStates(Lobby.renwuGrid));
+        Type(scene, "awardRenwu 1");
+        Assert.Equal(gold + 180, GameBean.player_gold);
+        Assert.Equal(diamond + 12, GameBean.player_diamond);
+        Assert.Equal(huoyue + 18 + 24, GameBean.player_huoyue);
+        Assert.Equal(GameBean.player_huoyue / 100f, Lobby.huoyueJindu.value);
         Type(scene, "chooseRenwuChengjiuPlane 1");
         Assert.Contains("achievements", scene.State());
 
         Type(scene, "selectLabelPet true", "backChengjiu", "wait 1");
         Assert.Contains("menu", scene.State());
         Assert.Equal(0, Lobby.getLabelIndex());
+        Assert.False(red.activeSelf);
     }
 
     [Fact]
-    public void BearAndPetChoiceWrapsAtBothEndsAndTheInfoFollows()
+    public void SavedChoiceShowsAndTheChoiceWrapsAtBothEndsAndTheInfoFollows()
     {
-        Scene scene = Boot.Start();
-        Type(scene, "gotoMenu", "wait 2", "togglePlayer 2");
+        Boot.Start();
+        GameBean.player_selectPlayerID = 2;
+        GameBean.player_selectPetID = 1;
+        GameDataController.s_gameDataController.localDataController.SaveLocalBean();
+        Scene scene = Boot.Start(fresh: false);
+        Assert.True(Lobby.labelPlayer.GetChild(2).GetComponent<Toggle>().isOn);
+        Assert.False(Lobby.labelPlayer.GetChild(0).GetComponent<Toggle>().isOn);
+        Assert.True(Lobby.labelPet.GetChild(1).GetComponent<Toggle>().isOn);
+        Assert.Equal("bear2", Shown(menuMapController.s_menuMapContrl.bears));
+        Assert.Equal("pet1", Shown(menuMapController.s_menuMapContrl.pets));
+
+        Type(scene, "gotoMenu", "wait 2", "togglePlayer 0");
+        Assert.Equal(0, GameBean.player_selectPlayerID);
+        Type(scene, "togglePlayer 2");
         Assert.Equal(2, GameBean.player_selectPlayerID);
         Assert.True(Lobby.m_playerZhuazi[2].gameObject.activeSelf);
         Assert.False(Lobby.m_playerZhuazi[0].gameObject.activeSelf);
@@ -89,7 +123,7 @@ public class LobbyTests
         Assert.Equal(0, GameBean.player_selectPlayerID);
         Assert.Equal("Lv.1", DataBeanMenuUI.Instance.levelText.text);
 
-        Type(scene, "selectLabelPet true", "clickleftArrow -1");
+        Type(scene, "selectLabelPet true", "togglePet 0", "clickleftArrow -1");
         Assert.Equal(1, Lobby.getLabelIndex());
         Assert.True(Lobby.petNameList.gameObject.activeSelf);
         Assert.Equal(3, GameBean.player_selectPetID);
@@ -132,6 +166,8 @@ public class LobbyTests
         Assert.Equal("所选熊未解锁，请先解锁", scene.prompt.text);
         Assert.Contains("bearPanel0", scene.State());
 
+        Assert.Throws<ArgumentException>(() => scene.Type("togglePlayerWithVip 2"));
+        Assert.Equal(0, GameBean.player_isBuyBear3);
         MarketingController.Instance.isOn[6] = 0;
         Type(scene, "OpenSelectLevelPanel");
         Assert.Equal("支付失败", scene.prompt.text);
@@ -158,6 +194,7 @@ public class LobbyTests
         GameBean.guanIndex = 3;
         Lobby.gameBackSelectMap();
         Assert.True(SelectLevelController.instince.mapCamera.activeSelf);
+        Assert.Contains("levelUI", scene.State());
         Assert.DoesNotContain("menu", scene.State());
         Assert.DoesNotContain("bearPanel", scene.State());
         Assert.False(LobbyUIController.isShowTuijian);
@@ -176,11 +213,13 @@ public class LobbyTests
     }
 
     [Fact]
-    public void ShopButtonsShowTheirPanels()
+    public void ShopButtonsShowTheirPanelsAndTheShopsClose()
     {
         Scene scene = Boot.Start();
         Type(scene, "gotoMenu", "wait 2", "OpenGoldShop", "OpenDiamondShop", "OpenPowerShop", "OpenBear3Panel", "OpenPropPanel");
         Assert.Contains("bearPanel1, goldShop, diamondShop, propPanel, guide0, powerShop", scene.State());
+        Type(scene, "CloseGoldShop", "CloseDiamondShop", "ClosePowerShop");
+        Assert.Contains("bearPanel1, propPanel, guide0, menu", scene.State());
     }
 
     [Fact]
