@@ -6,6 +6,15 @@ public class Program
     public static int Main(string[] args)
     {
         Scene scene = new Scene();
+        // Optional: a folder whose files the server stand-in serves as update files, then the switches it answers on.
+        if (args.Length > 0)
+        {
+            scene.server.AddUpFolder(args[0]);
+        }
+        for (int i = 1; i < args.Length; i++)
+        {
+            scene.server.switches[int.Parse(args[i])] = 1;
+        }
         scene.Build(true);
         scene.RunUntilLobby();
         Console.WriteLine(scene.State());

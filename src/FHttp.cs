@@ -673,7 +673,7 @@ public class HttpTools
 
             myRequest.Method = "POST";
             myRequest.ContentType = "application/x-www-form-urlencoded";
-            myRequest.ContentLength = System.Text.Encoding.UTF8.GetByteCount(postDataStr);
+            myRequest.ContentLength = System.Text.Encoding.GetEncoding("gb2312").GetByteCount(postDataStr);
 
             System.IO.Stream myStream = myRequest.GetRequestStream();
             System.IO.StreamWriter myStreamWriter = new System.IO.StreamWriter(myStream, System.Text.Encoding.GetEncoding("gb2312"));

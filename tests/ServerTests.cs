@@ -41,6 +41,11 @@ public class ServerTests
             Assert.False(File.Exists(Path.Combine(folder, "../outside.txt")));
             Assert.Equal(2, scene.server.paths.FindAll(p => p.EndsWith("getFile.do")).Count);
             Assert.Equal("1.0.0.1", PlayerPrefs.GetString("upGroudVersion"));
+
+            File.Delete(Path.Combine(folder, "level.txt"));
+            scene = Boot.Start(fresh: false, beforeStart: s => { s.server.Start(); s.server.AddUpFile("level.txt", Encoding.UTF8.GetBytes("stage data")); });
+            Assert.False(File.Exists(Path.Combine(folder, "level.txt")));
+            Assert.DoesNotContain(scene.server.paths, p => p.EndsWith("getFile.do"));
         }
         finally
         {
@@ -103,18 +108,20 @@ public class ServerTests
             FHttp.http_getQB(),
             FHttp.getQQNum("555"),
             ht.HttpPost(Contant.serverUrl + "/post.do", "json={\"p\":\"POST1\"}"),
-            ht.HttpPost22(Contant.serverUrl + "/post.do", "json={\"p\":\"POST2\"}"),
+            ht.HttpPost22(Contant.serverUrl + "/post.do", "json={\"p\":\"玩家\"}"),
         };
     }
 
     [Fact]
     public void EveryCallReachesTheServerWithItsParameters()
     {
-        Boot.Start();
+        Scene scene = Boot.Start();
+        scene.server.switches[1] = 1;
+        scene.server.AddUpFile("level.txt", new byte[0]);
         string[] answers = CallEach();
-        string[] sent = { "\"iccid\":\"ICCID\"", "\"mails\":\"3,4\"", "\"key\":\"KEY9\"", "\"newVer\":\"1.0.0.1\"", "\"isOn\":[", "\"gameUid\":\"1001\"",
+        string[] sent = { "\"iccid\":\"ICCID\"", "\"mails\":\"3,4\"", "\"key\":\"KEY9\"", "\"name\":\"level.txt\"", "\"isOn\":[0,1,0", "\"gameUid\":\"1001\"",
             "\"groupId\":\"1\"", "\"newName\":\"NEWNAME\"", "\"cid\":\"1\"", "\"tel\":\"13800000000\"", "\"score\":\"99\"", "\"gid\":\"1001\"", "\"qqNum\":\"555\"",
-            "\"p\":\"POST1\"", "\"p\":\"POST2\"" };
+            "\"p\":\"POST1\"", "\"p\":\"玩家\"" };
         for (int i = 0; i < sent.Length; i++)
         {
             Assert.True(answers[i].StartsWith("{\"code\":0"), i + answers[i]);

@@ -116,7 +116,16 @@ namespace GameServer
             string raw;
             if (c.Request.HttpMethod == "POST")
             {
-                raw = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                MemoryStream body = new MemoryStream();
+                c.Request.InputStream.CopyTo(body);
+                try
+                {
+                    raw = new UTF8Encoding(false, true).GetString(body.ToArray());
+                }
+                catch (DecoderFallbackException)
+                {
+                    raw = Encoding.GetEncoding("gb2312").GetString(body.ToArray());
+                }
                 raw = raw.StartsWith("json=") ? raw.Substring(5) : raw;
             }
             else
@@ -154,7 +163,7 @@ namespace GameServer
                 JsonArray a = new JsonArray();
                 lock (files)
                 {
-                    for (int i = 0; i < files.Count; i++)
+                    for (int i = 0; j?["oldVer"]?.ToString() != newVer && i < files.Count; i++)
                     {
                         a.Add(new JsonObject { ["id"] = i + 1, ["name"] = files[i].name });
                     }
