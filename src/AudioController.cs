@@ -6,14 +6,11 @@ public class AudioController : MonoBehaviour {
     public AudioClip m_bg_menuClip, m_bg_fengmian, m_ui_clickClip, m_ui_pet1Clip, m_ui_pet2Clip, m_ui_pet3Clip, m_ui_pet4Clip;
     public AudioClip[] m_bearClips;   // 每只熊一个语音
 
-    internal AudioClip m_backClip;
-
     void Awake() {
         Instance = this;
     }
 
     public void PlayBackSound(AudioClip clip, bool loop) {
-        m_backClip = clip;
         Debug.Log("audio: " + clip.name);
     }
 

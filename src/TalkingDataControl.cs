@@ -1,3 +1,4 @@
+// Stand-in for the analytics SDK's call (TalkingData, not served here): it logs the guide's step and advances it.
 using UnityEngine;
 
 public class TalkingDataControl

@@ -112,10 +112,10 @@ public class SaveTests
         Assert.False(GameBean.isPowerDate);
 
         GameBean.player_power = 5;
-        GameBean.oldPowerDate = DateTime.Now.AddSeconds(-299.8);
+        GameBean.oldPowerDate = DateTime.Now.AddSeconds(-299);
         GameBean.s_gameBean.initPowerTime();
         Assert.Equal(6, GameBean.player_power);
-        System.Threading.Thread.Sleep(300);
+        System.Threading.Thread.Sleep(1200);
         EngineLoop.RunFrame(0.05f);
         Assert.Equal(7, GameBean.player_power);
     }

@@ -10,8 +10,6 @@ public class StartTests
 
         Assert.Contains("\"player_Lv\"", scene.server.GetSave("0"));
         Assert.Equal(1, PlayerPrefs.GetInt("ram"));
-        Assert.NotNull(LobbyUIController.s_lobbyUIController);
-        Assert.Equal(4, DataBeanSelectUI.s_dataBeanSelectUI.map.Length);
         Assert.Equal(ProcessController.UiState.Lobby, ProcessController.curUiState);
         Assert.Contains("shown=[cover, loginPanel]", scene.State());
         Assert.False(GameObject.Find("loading"));

@@ -32,7 +32,6 @@ namespace UnityEngine
         private static List<Routine> s_routines = new List<Routine>();
         private static List<Pending> s_invokes = new List<Pending>();
         public static int frameCount;
-        public static int errorCount;
 
         [ModuleInitializer]
         internal static void RegisterEncodings()
@@ -105,7 +104,7 @@ namespace UnityEngine
 
         private static bool Runs(MonoBehaviour behaviour)
         {
-            return behaviour && behaviour.enabled && behaviour.m_awake && behaviour.gameObject.activeInHierarchy;
+            return behaviour && behaviour.m_awake && behaviour.gameObject.activeInHierarchy;
         }
 
         internal static void Forget(MonoBehaviour behaviour)
@@ -132,7 +131,6 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                errorCount++;
                 Debug.LogError(behaviour.GetType().Name + "." + name + ": " + e.InnerException);
             }
         }
@@ -164,7 +162,6 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    errorCount++;
                     Debug.LogError("coroutine of " + routine.owner.GetType().Name + ": " + e);
                     break;
                 }

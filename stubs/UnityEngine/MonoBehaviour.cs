@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Component
     {
-        public bool enabled = true;
         internal bool m_awake;
         internal bool m_started;
         private bool m_gone;
@@ -24,14 +23,11 @@ namespace UnityEngine
                     m_awake = true;
                     EngineLoop.Call(this, "Awake");
                 }
-                if (enabled)
-                {
-                    EngineLoop.Call(this, "OnEnable");
-                }
+                EngineLoop.Call(this, "OnEnable");
             }
             else
             {
-                if (m_awake && enabled)
+                if (m_awake)
                 {
                     EngineLoop.Call(this, "OnDisable");
                 }
@@ -45,7 +41,7 @@ namespace UnityEngine
             {
                 return;
             }
-            if (m_awake && enabled && gameObject.activeInHierarchy)
+            if (m_awake && gameObject.activeInHierarchy)
             {
                 EngineLoop.Call(this, "OnDisable");
             }

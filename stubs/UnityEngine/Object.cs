@@ -17,11 +17,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return original.CloneObject();
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)original.CloneObject();
