@@ -116,15 +116,16 @@ namespace GameServer
             string raw;
             if (c.Request.HttpMethod == "POST")
             {
-                MemoryStream body = new MemoryStream();
-                c.Request.InputStream.CopyTo(body);
+                MemoryStream stream = new MemoryStream();
+                c.Request.InputStream.CopyTo(stream);
+                byte[] body = stream.ToArray();
                 try
                 {
-                    raw = new UTF8Encoding(false, true).GetString(body.ToArray());
+                    raw = new UTF8Encoding(false, true).GetString(body);
                 }
                 catch (DecoderFallbackException)
                 {
-                    raw = Encoding.GetEncoding("gb2312").GetString(body.ToArray());
+                    raw = Encoding.GetEncoding("gb2312").GetString(body);
                 }
                 raw = raw.StartsWith("json=") ? raw.Substring(5) : raw;
             }
@@ -161,11 +162,14 @@ namespace GameServer
             else if (path.EndsWith("/getUpFiles.do"))
             {
                 JsonArray a = new JsonArray();
-                lock (files)
+                if (j?["oldVer"]?.ToString() != newVer)
                 {
-                    for (int i = 0; j?["oldVer"]?.ToString() != newVer && i < files.Count; i++)
+                    lock (files)
                     {
-                        a.Add(new JsonObject { ["id"] = i + 1, ["name"] = files[i].name });
+                        for (int i = 0; i < files.Count; i++)
+                        {
+                            a.Add(new JsonObject { ["id"] = i + 1, ["name"] = files[i].name });
+                        }
                     }
                 }
                 o = new JsonObject { ["newVer"] = newVer, ["fileVOs"] = a };
