@@ -43,7 +43,7 @@ public class FHttp : MonoBehaviour
         put("imsi", imsi, true);
         put("carrier", carrier, true);
         put("osVersion", osVersion, true);
-        put("model", SystemInfo.deviceModel, true);
+        put("model", model, true);
         put("mac", mac, true);
         put("ip", ip, true);
         put("androidid", androidid, true);
@@ -51,7 +51,7 @@ public class FHttp : MonoBehaviour
         put("uid", uid, false);
 
         HttpTools ht = new HttpTools();
-        string str = ht.HttpGet(Contant.URL_REG, "?json={" + json + "}");
+        string str = ht.HttpGet(Contant.URL_REG, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -86,7 +86,7 @@ public class FHttp : MonoBehaviour
         put("ram", ram, false);
 
         HttpTools ht = new HttpTools();
-        string str = ht.httpPush(Contant.serverUrl + "/" + Contant.gameName + "/user/syncUser.do", "json={" + json + "}");
+        string str = ht.httpPush(Contant.serverUrl + "/" + Contant.gameName + "/user/syncUser.do", "json=" + Uri.EscapeDataString("{" + json + "}"));
         return str;
     }
 
@@ -109,7 +109,7 @@ public class FHttp : MonoBehaviour
 
         HttpTools ht = new HttpTools();
         Debug.Log(Contant.URL_MAILLIST + "?json={" + json + "}");
-        string str = ht.HttpGet(Contant.URL_MAILLIST, "?json={" + json + "}");
+        string str = ht.HttpGet(Contant.URL_MAILLIST, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -134,7 +134,7 @@ public class FHttp : MonoBehaviour
         put("key", key, false);
 
         HttpTools ht = new HttpTools();
-        string str = ht.HttpGet(Contant.URL_CDK, "?json={" + json + "}");
+        string str = ht.HttpGet(Contant.URL_CDK, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -167,7 +167,7 @@ public class FHttp : MonoBehaviour
         HttpTools ht = new HttpTools();
         Debug.Log(Contant.URL_getUpFiles + "?json={" + json + "}");
         string str = string.Empty;
-        str = ht.HttpGet(Contant.URL_getUpFiles, "?json={" + json + "}");
+        str = ht.HttpGet(Contant.URL_getUpFiles, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -186,7 +186,7 @@ public class FHttp : MonoBehaviour
         Debug.Log("GetCs" + json);
 
         string str = string.Empty;
-        str = ht.HttpGet(Contant.URL_ONOFF, "?json={" + json + "}");
+        str = ht.HttpGet(Contant.URL_ONOFF, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -202,9 +202,7 @@ public class FHttp : MonoBehaviour
 
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrl);
-        ht.getFile(Contant.URL_getFile, "?json={\"id\":" + fileID + "}", fileName);
-
-        return "ok";
+        return ht.getFile(Contant.URL_getFile, "?json={\"id\":" + fileID + "}", fileName);
     }
     /// <summary>
     /// 获取公告
@@ -218,7 +216,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNotice, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getNotice, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNotice=st=>>" + backJson);
         return backJson;
     }
@@ -234,7 +232,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getMyTop, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getMyTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getMyTop=st=>>" + backJson);
         return backJson;
     }
@@ -250,7 +248,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getWorldTop, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getWorldTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("URL_getWorldTop=st=>>" + backJson);
         return backJson;
     }
@@ -268,7 +266,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNewName, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getNewName, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNewName=st=>>" + backJson);
         return backJson;
     }
@@ -284,7 +282,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getWinner, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getWinner, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getWinner=st=>>" + backJson);
         return backJson;
     }
@@ -302,7 +300,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getPhoneNum, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getPhoneNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getPhoneNum=st=>>" + backJson);
         return backJson;
     }
@@ -326,7 +324,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNewScore, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getNewScore, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNewScore=st=>>" + backJson);
         return backJson;
     }
@@ -342,7 +340,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrl);
-        backJson = ht.HttpGet(Contant.URL_getQB, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getQB, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getQB=st=>>" + backJson);
         return backJson;
     }
@@ -360,7 +358,7 @@ public class FHttp : MonoBehaviour
         string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrl);
-        backJson = ht.HttpGet(Contant.URL_getQQNum, "?json=" + json.ToJson());
+        backJson = ht.HttpGet(Contant.URL_getQQNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("getQQNum=st=>>" + backJson);
 
         return backJson;
@@ -406,11 +404,11 @@ public class FHttp : MonoBehaviour
     {
         if (isPoint)
         {
-            json += "\"" + type + "\":" + "\"" + st + "\"" + ",";
+            json += "\"" + type + "\":" + new JsonData(st).ToJson() + ",";
         }
         else
         {
-            json += "\"" + type + "\":" + "\"" + st + "\"";
+            json += "\"" + type + "\":" + new JsonData(st).ToJson();
         }
 
         return json;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// Static save state for one player; the single instance only serves as the entry point
@@ -316,15 +317,14 @@ public class GameBean
 
 	/// <summary>
 	/// Every scalar is written inside quotes, so readers must parse numbers from strings. The four
-	/// Bean lists go in unquoted as raw JSON arrays. nickName is inserted without escaping, so a
-	/// quote or backslash in it breaks the JSON.
+	/// Bean lists go in unquoted as raw JSON arrays. nickName is written as an escaped JSON string.
 	/// </summary>
 	public string ToJson()
 	{
 		string text = string.Empty;
 		// powerDate is stored as Ticks so the refill deadline survives a restart and is read back
 		// into oldPowerDate.
-		text = string.Format("\"player_Lv\":\"{0}\",\"player_petLv\":\"{1}\",\"player_propNum\":\"{2}\",\"player_gold\":\"{3}\",\"player_diamond\":\"{4}\",\"player_power\":\"{5}\",\"player_powerMax\":\"{6}\",\"player_powerTime\":\"{7}\",\"player_vipLv\":\"{8}\",\"player_lastLoginTime\":\"{9}\",\"player_loginCount\":\"{10}\",\"player_huoyue\":\"{11}\",\"player_huoyueState\":\"{12}\",\"beanZhang\":{13},\"beanChengjiu\":{14},\"beanCollect\":{15},\"player_selectPlayerID\":\"{16}\",\"player_selectPetID\":\"{17}\",\"isBuyBear3\":\"{18}\",\"player_buyGoldCount\":\"{19}\",\"player_buyPowerCount\":\"{20}\",\"beanRenwu\":{21},\"alreadyRewardEmailList\":\"{22}\",\"player_isFirstLogin\":\"{23}\",\"curGuideId\":\"{24}\",\"powerDate\":\"{25}\",\"talkingDataYinDaoStep\":\"{26}\",\"player_zhangIndex\":\"{27}\",\"player_guanIndex\":\"{28}\",\"player_alreadyEmails\":\"{29}\",\"payMoni_res\":\"{30}\",\"payMoni_player\":\"{31}\",\"payMoni_item\":\"{32}\",\"awardBox\":\"{33}\",\"payXinshoulibao\":\"{34}\",\"nickName\":\"{35}\"", player_LvToJson(), player_petLvToJson(), player_propNumToJson(), player_gold, player_diamond, player_power, player_powerMax, player_powerTime, player_vipLv, player_lastLoginTime, player_loginCount, player_huoyue, player_huoyueStateToJson(), BeanZhangToJson(), chengjiuToJson(), BeanCollectToJson(), player_selectPlayerID, player_selectPetID, player_isBuyBear3, player_buyGoldCount, player_buyPowerCount, renwuToJson(), alreadyRewardEmailListToJson(), player_isFirstLogin, curGuideId, powerDate.Ticks, talkingDataYinDaoStep, zhangIndex, guanIndex, alreadyEmailistToJson(), payMoni_res, payMoni_player, payMoni_item, awardBoxlistToJson(), payXinshoulibao, nickName);
+		text = string.Format("\"player_Lv\":\"{0}\",\"player_petLv\":\"{1}\",\"player_propNum\":\"{2}\",\"player_gold\":\"{3}\",\"player_diamond\":\"{4}\",\"player_power\":\"{5}\",\"player_powerMax\":\"{6}\",\"player_powerTime\":\"{7}\",\"player_vipLv\":\"{8}\",\"player_lastLoginTime\":\"{9}\",\"player_loginCount\":\"{10}\",\"player_huoyue\":\"{11}\",\"player_huoyueState\":\"{12}\",\"beanZhang\":{13},\"beanChengjiu\":{14},\"beanCollect\":{15},\"player_selectPlayerID\":\"{16}\",\"player_selectPetID\":\"{17}\",\"isBuyBear3\":\"{18}\",\"player_buyGoldCount\":\"{19}\",\"player_buyPowerCount\":\"{20}\",\"beanRenwu\":{21},\"alreadyRewardEmailList\":\"{22}\",\"player_isFirstLogin\":\"{23}\",\"curGuideId\":\"{24}\",\"powerDate\":\"{25}\",\"talkingDataYinDaoStep\":\"{26}\",\"player_zhangIndex\":\"{27}\",\"player_guanIndex\":\"{28}\",\"player_alreadyEmails\":\"{29}\",\"payMoni_res\":\"{30}\",\"payMoni_player\":\"{31}\",\"payMoni_item\":\"{32}\",\"awardBox\":\"{33}\",\"payXinshoulibao\":\"{34}\",\"nickName\":{35}", player_LvToJson(), player_petLvToJson(), player_propNumToJson(), player_gold, player_diamond, player_power, player_powerMax, player_powerTime, player_vipLv, player_lastLoginTime, player_loginCount, player_huoyue, player_huoyueStateToJson(), BeanZhangToJson(), chengjiuToJson(), BeanCollectToJson(), player_selectPlayerID, player_selectPetID, player_isBuyBear3, player_buyGoldCount, player_buyPowerCount, renwuToJson(), alreadyRewardEmailListToJson(), player_isFirstLogin, curGuideId, powerDate.Ticks, talkingDataYinDaoStep, zhangIndex, guanIndex, alreadyEmailistToJson(), payMoni_res, payMoni_player, payMoni_item, awardBoxlistToJson(), payXinshoulibao, new JsonData(nickName).ToJson());
 		return "{" + text + "}";
 	}
 

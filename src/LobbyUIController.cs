@@ -370,7 +370,6 @@ public class LobbyUIController : MonoBehaviour {
         // Local data is saved before any lock check, so it is written even when the method returns
         // early for a locked bear or pet.
         BearMainController.s_bearMainController.GameDataControllerMemory.localDataController.SaveLocalBean();
-        ProcessController.curUiState = ProcessController.UiState.LevelMap;//ui界面是关卡选择
         Debug.Log("去冒险！");
 
         GuideController.Instance.NextStep();
@@ -441,6 +440,7 @@ public class LobbyUIController : MonoBehaviour {
             return;
         }
 
+        ProcessController.curUiState = ProcessController.UiState.LevelMap;//ui界面是关卡选择
         // The fade runs in two stages: cloudBack fades in over openLevelFadeT1, then
         // openSelectLevelDone(0) swaps the UI and fades it out over openLevelFadeT2. The camera
         // move starts at the same time as the first fade.

@@ -18,7 +18,7 @@ public class LocalDataController : MonoBehaviour
 	private string upGroudDownLoadLsitStr=string.Empty;
 	
 	const string beanName = "localbean.txt";
-	private int isLoadFinish = -1;
+	private volatile int isLoadFinish = -1;
 	public string serverbeanStr = string.Empty;
 	public string localBeanStr = string.Empty;
 	public int ram = 1;
@@ -109,13 +109,15 @@ public class LocalDataController : MonoBehaviour
 		// 取得要下载的文件列表
 		fileVos =(IList)upGroudInfo["fileVOs"];
 		
-		PlayerPrefs.SetString("upGroudVersion",upGroudInfo["newVer"].ToString());
-		PlayerPrefs.Save();
-		
 		downLoadMaxCount = fileVos.Count;
 		if(downLoadMaxCount>0)
 		{
 			StartCoroutine(DownLoadFile(fileVos));
+		}
+		else
+		{
+			PlayerPrefs.SetString("upGroudVersion",upGroudInfo["newVer"].ToString());
+			PlayerPrefs.Save();
 		}
 
 	}
@@ -136,13 +138,18 @@ public class LocalDataController : MonoBehaviour
 		
 		
 		Debug.Log(loadResult);
-		if(loadResult!=null)
+		if(loadResult=="ok")
 		{
 			// 下载完成从列表中删除
 			list.Remove(loadFile);
 			if(list.Count>0)
 			{
 				StartCoroutine(DownLoadFile(list));
+			}
+			else
+			{
+				PlayerPrefs.SetString("upGroudVersion",upGroudInfo["newVer"].ToString());
+				PlayerPrefs.Save();
 			}
 		}
 	}
@@ -319,7 +326,7 @@ public class LocalDataController : MonoBehaviour
 		{
 			// 解析任务表
 			GameData.ToDayMissions.Clear();
-			string _localbeanStr = PlayerPrefs.GetString("localbean");
+			string _localbeanStr = _localBean;
 			IDictionary _tempIDic = (IDictionary)Json.Deserialize(_localbeanStr);
 			IList _beanRenwuLocal =(IList)_tempIDic["beanRenwu"];
 			for (int i = 0; i < _beanRenwuLocal.Count; i++) 
@@ -518,7 +525,7 @@ public class LocalDataController : MonoBehaviour
 		if( _dicAll["awardBox"] != null){
 			Debug.Log("awardBox=" + _dicAll["awardBox"].ToString());
 			string[] tempStr = _dicAll["awardBox"].ToString().Split(',');
-			for (int i = 0; i < GameBean.awardBoxState.Length; i++) {
+			for (int i = 0; i < GameBean.awardBoxState.Length && i < tempStr.Length; i++) {
 				GameBean.awardBoxState[i] = int.Parse(tempStr[i]);
 			}
 		}

@@ -128,9 +128,6 @@ public class PlayerInfoController
 					_showText = _showText+"伤害加成系数 "+m_playerInfoStructController.m_playerInfoController.bearList[i].bearSkillStrctList[j].bearSkillLevelStructList[k].coefficient +"\n";
 					_showText = _showText+"升级花销 "+m_playerInfoStructController.m_playerInfoController.bearList[i].bearSkillStrctList[j].bearSkillLevelStructList[k].upgradeCost +"\n";
 				
-					skillLevel = new PlayerInfoStructController.BearSkillLevelStruct();
-					skillLevel.levelNum = 999;
-					m_playerInfoStructController.m_playerInfoController.bearList[i].bearSkillStrctList[j].bearSkillLevelStructList[k] = skillLevel;
 				}
 				
 				

@@ -23,7 +23,7 @@ public class SaveTests
         GameBean.beanDayMission[3].state = 2;
         GameBean.alreadyRead.Add(7);
         GameBean.awardBoxState[5] = 1;
-        GameBean.nickName = "bear fan";
+        GameBean.nickName = "bear \"fan\" \\";
         int missionId = GameBean.beanDayMission[3].id;
         LocalData.SaveLocalBean();
 
@@ -42,7 +42,12 @@ public class SaveTests
         Assert.Equal(missionId, GameData.ToDayMissions[3].id);
         Assert.Contains(7, GameBean.alreadyRead);
         Assert.Equal(1, GameBean.awardBoxState[5]);
-        Assert.Equal("bear fan", GameBean.nickName);
+        Assert.Equal("bear \"fan\" \\", GameBean.nickName);
+
+        Boot.Start(fresh: false, isConnect: false, beforeStart: s =>
+            PlayerPrefs.SetString("localbean", Regex.Replace(PlayerPrefs.GetString("localbean"), "\"awardBox\":\"[^\"]*\"", "\"awardBox\":\"1,0\"")));
+        Assert.Equal(1, GameBean.awardBoxState[0]);
+        Assert.Equal(0, GameBean.awardBoxState[5]);
 
         LocalData.ClearLocalBean();
         Assert.False(PlayerPrefs.HasKey("localbean"));

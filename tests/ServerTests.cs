@@ -17,10 +17,12 @@ public class ServerTests
         Assert.Equal(6, PlayerPrefs.GetInt("ram"));
 
         GameBean.player_gold = 800;
+        GameBean.nickName = "Jo & \"Bo\"+1";
         GameDataController.s_gameDataController.localDataController.SaveLocalBean();
         Boot.Start(fresh: false, beforeStart: s => { s.server.Start(); s.server.PutSave("0", serverSave, 6); });
         Assert.Equal(800, GameBean.player_gold);
         Assert.Contains("\"player_gold\":\"800\"", Boot.scene.server.GetSave("0"));
+        Assert.Contains("\"nickName\":\"Jo & \\\"Bo\\\"+1\"", Boot.scene.server.GetSave("0"));
         Assert.Equal(6, Boot.scene.server.GetRam("0"));
         Assert.Equal(7, PlayerPrefs.GetInt("ram"));
     }
@@ -40,11 +42,15 @@ public class ServerTests
             Assert.Equal("stage data", File.ReadAllText(Path.Combine(folder, "level.txt")));
             Assert.False(File.Exists(Path.Combine(folder, "../outside.txt")));
             Assert.Equal(2, scene.server.paths.FindAll(p => p.EndsWith("getFile.do")).Count);
-            Assert.Equal("1.0.0.1", PlayerPrefs.GetString("upGroudVersion"));
+            Assert.Equal("", PlayerPrefs.GetString("upGroudVersion"));
 
-            File.Delete(Path.Combine(folder, "level.txt"));
-            scene = Boot.Start(fresh: false, beforeStart: s => { s.server.Start(); s.server.AddUpFile("level.txt", Encoding.UTF8.GetBytes("stage data")); });
-            Assert.False(File.Exists(Path.Combine(folder, "level.txt")));
+            for (int i = 0; i < 2; i++)
+            {
+                File.Delete(Path.Combine(folder, "level.txt"));
+                scene = Boot.Start(fresh: false, beforeStart: s => { s.server.Start(); s.server.AddUpFile("level.txt", Encoding.UTF8.GetBytes("stage data")); });
+                Assert.Equal(i == 0, File.Exists(Path.Combine(folder, "level.txt")));
+                Assert.Equal("1.0.0.1", PlayerPrefs.GetString("upGroudVersion"));
+            }
             Assert.DoesNotContain(scene.server.paths, p => p.EndsWith("getFile.do"));
         }
         finally
@@ -96,12 +102,12 @@ public class ServerTests
         {
             FHttp.addMachine("1001", "1", "1.0", "ICCID", "IMEI", "IMSI", "0", "10", "m", "MAC", "IP", "AID", "BRAND", "U"),
             FHttp.mailList("1001", "U", "3,4"),
-            FHttp.getCDKey("1001", "KEY9", "U"),
+            FHttp.getCDKey("1001", "KEY\"9", "U"),
             FHttp.httpGetVersionWithPost("1", "1.0", "1001", "0.0.0.7"),
             FHttp.GetOnOffValue("1", "1.0", "1001", "0"),
             FHttp.http_getMyTop(),
             FHttp.http_getWorldTop(),
-            FHttp.http_getNewName("NEWNAME"),
+            FHttp.http_getNewName("NEW & #1+"),
             FHttp.http_getWinner(),
             FHttp.http_getPhoneNum("13800000000"),
             FHttp.http_getNewScore("99", "0"),
@@ -119,8 +125,8 @@ public class ServerTests
         scene.server.switches[1] = 1;
         scene.server.AddUpFile("level.txt", new byte[0]);
         string[] answers = CallEach();
-        string[] sent = { "\"iccid\":\"ICCID\"", "\"mails\":\"3,4\"", "\"key\":\"KEY9\"", "\"name\":\"level.txt\"", "\"isOn\":[0,1,0", "\"gameUid\":\"1001\"",
-            "\"groupId\":\"1\"", "\"newName\":\"NEWNAME\"", "\"cid\":\"1\"", "\"tel\":\"13800000000\"", "\"score\":\"99\"", "\"gid\":\"1001\"", "\"qqNum\":\"555\"",
+        string[] sent = { "\"iccid\":\"ICCID\"", "\"mails\":\"3,4\"", "\"key\":\"KEY\\\"9\"", "\"name\":\"level.txt\"", "\"isOn\":[0,1,0", "\"gameUid\":\"1001\"",
+            "\"groupId\":\"1\"", "\"newName\":\"NEW & #1+\"", "\"cid\":\"1\"", "\"tel\":\"13800000000\"", "\"score\":\"99\"", "\"gid\":\"1001\"", "\"qqNum\":\"555\"",
             "\"p\":\"POST1\"", "\"p\":\"玩家\"" };
         for (int i = 0; i < sent.Length; i++)
         {

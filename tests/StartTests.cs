@@ -13,5 +13,9 @@ public class StartTests
         Assert.Equal(ProcessController.UiState.Lobby, ProcessController.curUiState);
         Assert.Contains("shown=[cover, loginPanel]", scene.State());
         Assert.False(GameObject.Find("loading"));
+        var bears = (System.Collections.Generic.List<PlayerInfoStructController.BearInfoStruct>)typeof(PlayerInfoController)
+            .GetField("bearList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(BearMainController.s_bearMainController.PlayerInfoControllerMemory);
+        Assert.Equal(200, bears[0].bearSkillStrctList[0].bearSkillLevelStructList[1].upgradeCost);
     }
 }

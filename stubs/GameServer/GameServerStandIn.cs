@@ -10,6 +10,7 @@ using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
+using System.Web;
 
 namespace GameServer
 {
@@ -127,13 +128,11 @@ namespace GameServer
                 {
                     raw = Encoding.GetEncoding("gb2312").GetString(body);
                 }
-                raw = raw.StartsWith("json=") ? raw.Substring(5) : raw;
+                raw = HttpUtility.ParseQueryString(raw)["json"] ?? raw;
             }
             else
             {
-                string q = c.Request.Url.Query;
-                int i = q.IndexOf("json=");
-                raw = i < 0 ? null : Uri.UnescapeDataString(q.Substring(i + 5));
+                raw = c.Request.QueryString["json"];
             }
             JsonNode j = null;
             try
