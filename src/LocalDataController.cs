@@ -197,7 +197,7 @@ public class LocalDataController : MonoBehaviour
 		else//没有存档就创建存档
 		{
 			// 为了登录的初始化，必须先赋值一个
-			localBeanStr = (string)GameBean.s_gameBean.ToJson();
+			localBeanStr = GameBean.s_gameBean.ToJson();
 			Debug.Log(localBeanStr);
 			upGroudVersion = "0.0.0.0";
 			ram = 0;
@@ -269,8 +269,7 @@ public class LocalDataController : MonoBehaviour
 					if(_versionSaveOrModiry==0)
 					{
 						Debug.Log("提交的数据版本高于服务器版本，使用本地数据");
-						int _tempInt = PlayerPrefs.GetInt("ram");
-						PlayerPrefs.SetInt("ram",_tempInt+1);
+						PlayerPrefs.SetInt("ram",PlayerPrefs.GetInt("ram")+1);
 						PlayerPrefs.Save();
 					}
 					else
@@ -326,8 +325,7 @@ public class LocalDataController : MonoBehaviour
 		{
 			// 解析任务表
 			GameData.ToDayMissions.Clear();
-			string _localbeanStr = _localBean;
-			IDictionary _tempIDic = (IDictionary)Json.Deserialize(_localbeanStr);
+			IDictionary _tempIDic = (IDictionary)Json.Deserialize(_localBean);
 			IList _beanRenwuLocal =(IList)_tempIDic["beanRenwu"];
 			for (int i = 0; i < _beanRenwuLocal.Count; i++) 
 			{
@@ -359,32 +357,22 @@ public class LocalDataController : MonoBehaviour
 		
 		
 		
-		int _tempGold = int.Parse(_dicAll["player_gold"].ToString());
-		GameBean.player_gold = _tempGold;
-		int _tempDiamond = int.Parse(_dicAll["player_diamond"].ToString());
-		GameBean.player_diamond = _tempDiamond;
-		int _tempPower = int.Parse(_dicAll["player_power"].ToString());
-		GameBean.player_power = _tempPower;
-		int _tempPowerMax = int.Parse(_dicAll["player_powerMax"].ToString());
-		GameBean.player_powerMax = _tempPowerMax;
-		int _tempPowerTime = int.Parse(_dicAll["player_powerTime"].ToString());
-		GameBean.player_powerTime = _tempPowerTime;
+		GameBean.player_gold = int.Parse(_dicAll["player_gold"].ToString());
+		GameBean.player_diamond = int.Parse(_dicAll["player_diamond"].ToString());
+		GameBean.player_power = int.Parse(_dicAll["player_power"].ToString());
+		GameBean.player_powerMax = int.Parse(_dicAll["player_powerMax"].ToString());
+		GameBean.player_powerTime = int.Parse(_dicAll["player_powerTime"].ToString());
 		
-		int _tempPlayerID = int.Parse(_dicAll["player_selectPlayerID"].ToString());
-		GameBean.player_selectPlayerID = _tempPlayerID;
+		GameBean.player_selectPlayerID = int.Parse(_dicAll["player_selectPlayerID"].ToString());
 		
-		int _tempPetID = int.Parse(_dicAll["player_selectPetID"].ToString());
-		GameBean.player_selectPetID = _tempPetID;
+		GameBean.player_selectPetID = int.Parse(_dicAll["player_selectPetID"].ToString());
 		
-		int _tempVipLv = int.Parse(_dicAll["player_vipLv"].ToString());
-		GameBean.player_vipLv = _tempVipLv;
+		GameBean.player_vipLv = int.Parse(_dicAll["player_vipLv"].ToString());
 		
 		
-		int _tempLoginCount = int.Parse(_dicAll["player_loginCount"].ToString());
-		GameBean.player_loginCount = _tempLoginCount;
+		GameBean.player_loginCount = int.Parse(_dicAll["player_loginCount"].ToString());
 		GameBean.player_lastLoginTime = _dicAll["player_lastLoginTime"].ToString();
-		int _tempHuoyue = int.Parse(_dicAll["player_huoyue"].ToString());
-		GameBean.player_huoyue = _tempHuoyue;
+		GameBean.player_huoyue = int.Parse(_dicAll["player_huoyue"].ToString());
 
 		string[] _tempHuoyueStateArray = _dicAll["player_huoyueState"].ToString().Split('_');
 		for (int i = 0; i < _tempHuoyueStateArray.Length; i++)
@@ -403,10 +391,10 @@ public class LocalDataController : MonoBehaviour
 			GameBean.beanZhang[i].state = int.Parse(_beanZhangItem["state"].ToString());
 			GameBean.beanZhang[i].collectAwardState = int.Parse(_beanZhangItem["collectAwardState"].ToString());
 			
-			string[] _temp = _beanZhangItem["boxState"].ToString().Split('_');
-			for(int j=0;j<_temp.Length;j++)
+			string[] _boxState = _beanZhangItem["boxState"].ToString().Split('_');
+			for(int j=0;j<_boxState.Length;j++)
 			{
-				GameBean.beanZhang[i].boxState[j] = int.Parse(_temp[j]);
+				GameBean.beanZhang[i].boxState[j] = int.Parse(_boxState[j]);
 			}
 			
 			
@@ -417,16 +405,16 @@ public class LocalDataController : MonoBehaviour
 				GameBean.beanZhang[i].guan[j].id = int.Parse(_beanGuanItem["id"].ToString());
 				GameBean.beanZhang[i].guan[j].state = int.Parse(_beanGuanItem["state"].ToString());
 				
-				string[] _temp2 = _beanGuanItem["tiaozhanState"].ToString().Split('_');
-				for(int z=0;z<_temp2.Length;z++)
+				string[] _tiaozhanState = _beanGuanItem["tiaozhanState"].ToString().Split('_');
+				for(int z=0;z<_tiaozhanState.Length;z++)
 				{
-					GameBean.beanZhang[i].guan[j].tiaozhanState[z] = int.Parse(_temp2[z]);
+					GameBean.beanZhang[i].guan[j].tiaozhanState[z] = int.Parse(_tiaozhanState[z]);
 				}
 				
-				string[] _temp3 = _beanGuanItem["tiaozhanProgress"].ToString().Split('_');
-				for(int z=0;z<_temp3.Length;z++)
+				string[] _tiaozhanProgress = _beanGuanItem["tiaozhanProgress"].ToString().Split('_');
+				for(int z=0;z<_tiaozhanProgress.Length;z++)
 				{
-					GameBean.beanZhang[i].guan[j].tiaozhanProgress[z] = int.Parse(_temp3[z]);
+					GameBean.beanZhang[i].guan[j].tiaozhanProgress[z] = int.Parse(_tiaozhanProgress[z]);
 				}
 			}
 		}
@@ -438,11 +426,11 @@ public class LocalDataController : MonoBehaviour
 			_beanCollectItem = (IDictionary)_beanCollect[i];
 			GameBean.beanCollect[i].id = int.Parse(_beanCollectItem["id"].ToString());
 
-			string[] _temp = _beanCollectItem["progress"].ToString().Split('_');
+			string[] _progress = _beanCollectItem["progress"].ToString().Split('_');
 			GameBean.beanCollect[i].process.Clear();
-			for(int j=0;j<_temp.Length;j++)
+			for(int j=0;j<_progress.Length;j++)
 			{
-				GameBean.beanCollect[i].process.Add(int.Parse(_temp[j]));
+				GameBean.beanCollect[i].process.Add(int.Parse(_progress[j]));
 			}
 		}
 		
@@ -473,7 +461,7 @@ public class LocalDataController : MonoBehaviour
 		string _tempRead = _dicAll["player_alreadyEmails"].ToString();
 		if(_tempRead.Length>=1)
 		{
-			string[] _read = _tempRead.ToString().Split(',');
+			string[] _read = _tempRead.Split(',');
 			GameBean.alreadyRead.Clear();
 			for(int i=0;i<_read.Length;i++)
 			{
@@ -491,15 +479,15 @@ public class LocalDataController : MonoBehaviour
 		GameBean.s_gameBean.initPowerTime();
 		GameBean.curGuideId = int.Parse(_dicAll["curGuideId"].ToString());
 		GameBean.talkingDataYinDaoStep = int.Parse(_dicAll["talkingDataYinDaoStep"].ToString());
-		string _temptempP = _dicAll["alreadyRewardEmailList"].ToString();
+		string _rewardEmailStr = _dicAll["alreadyRewardEmailList"].ToString();
 		try {
-			if(_temptempP.Length>0)
+			if(_rewardEmailStr.Length>0)
 			{
-				string[] _tempptemp = _temptempP.Split(',');
+				string[] _rewardEmails = _rewardEmailStr.Split(',');
 				GameBean.alreadyRewardEmailList.Clear();
-				for(int i=0;i<_tempptemp.Length;i++)
+				for(int i=0;i<_rewardEmails.Length;i++)
 				{
-					GameBean.alreadyRewardEmailList.Add(int.Parse(_tempptemp[i].ToString()));
+					GameBean.alreadyRewardEmailList.Add(int.Parse(_rewardEmails[i]));
 				}
 				
 			}
@@ -537,8 +525,8 @@ public class LocalDataController : MonoBehaviour
 
 	}
 	
-	private static byte[] Keys = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-	public static string keyss = "CHANGEME";
+	private static byte[] desIV = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+	public static string desKey = "CHANGEME";
 	/// <summary>
 	/// DES加密字符串
 	/// </summary>
@@ -550,7 +538,7 @@ public class LocalDataController : MonoBehaviour
 		try
 		{
 			byte[] rgbKey = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
-			byte[] rgbIV = Keys;
+			byte[] rgbIV = desIV;
 			byte[] inputByteArray = Encoding.UTF8.GetBytes(encryptString);
 			DESCryptoServiceProvider dCSP = new DESCryptoServiceProvider();
 			MemoryStream mStream = new MemoryStream();
@@ -576,7 +564,7 @@ public class LocalDataController : MonoBehaviour
 		try
 		{
 			byte[] rgbKey = Encoding.UTF8.GetBytes(decryptKey);
-			byte[] rgbIV = Keys;
+			byte[] rgbIV = desIV;
 			byte[] inputByteArray = Convert.FromBase64String(decryptString);
 			DESCryptoServiceProvider DCSP = new DESCryptoServiceProvider();
 			MemoryStream mStream = new MemoryStream();

@@ -146,9 +146,9 @@ public class SaveTests
     [Fact]
     public void DesGivesTheTextBackAndLeavesNonBase64Alone()
     {
-        string secret = LocalDataController.EncryptDES("存档 save", LocalDataController.keyss);
+        string secret = LocalDataController.EncryptDES("存档 save", LocalDataController.desKey);
         Assert.NotEqual("存档 save", secret);
-        Assert.Equal("存档 save", LocalDataController.DecryptDES(secret, LocalDataController.keyss));
-        Assert.Equal("not base64!", LocalDataController.DecryptDES("not base64!", LocalDataController.keyss));
+        Assert.Equal("存档 save", LocalDataController.DecryptDES(secret, LocalDataController.desKey));
+        Assert.Equal("not base64!", LocalDataController.DecryptDES("not base64!", LocalDataController.desKey));
     }
 }
