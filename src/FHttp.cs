@@ -82,7 +82,7 @@ public class FHttp : MonoBehaviour
         put("gameUid", gameUid, true);
         put("uid", uid, true);
         put("channel", channelId, true);
-        put2("tag", tag);
+        putRaw("tag", tag);
         put("ram", ram, false);
 
         HttpTools ht = new HttpTools();
@@ -166,8 +166,7 @@ public class FHttp : MonoBehaviour
 
         HttpTools ht = new HttpTools();
         Debug.Log(Contant.URL_getUpFiles + "?json={" + json + "}");
-        string str = string.Empty;
-        str = ht.HttpGet(Contant.URL_getUpFiles, "?json=" + Uri.EscapeDataString("{" + json + "}"));
+        string str = ht.HttpGet(Contant.URL_getUpFiles, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -185,8 +184,7 @@ public class FHttp : MonoBehaviour
         HttpTools ht = new HttpTools();
         Debug.Log("GetCs" + json);
 
-        string str = string.Empty;
-        str = ht.HttpGet(Contant.URL_ONOFF, "?json=" + Uri.EscapeDataString("{" + json + "}"));
+        string str = ht.HttpGet(Contant.URL_ONOFF, "?json=" + Uri.EscapeDataString("{" + json + "}"));
 
         return str;
     }
@@ -213,10 +211,9 @@ public class FHttp : MonoBehaviour
         JsonData json = new JsonData();
         setInitMyJsonDataZBS(json);
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNotice, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getNotice, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNotice=st=>>" + backJson);
         return backJson;
     }
@@ -229,10 +226,9 @@ public class FHttp : MonoBehaviour
         JsonData json = new JsonData();
         setInitMyJsonDataZBS(json);
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getMyTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getMyTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getMyTop=st=>>" + backJson);
         return backJson;
     }
@@ -245,10 +241,9 @@ public class FHttp : MonoBehaviour
         JsonData json = new JsonData();
         setInitMyJsonDataZBS(json);
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getWorldTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getWorldTop, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("URL_getWorldTop=st=>>" + backJson);
         return backJson;
     }
@@ -263,10 +258,9 @@ public class FHttp : MonoBehaviour
         setInitMyJsonDataZBS(json);
         json["newName"] = newName;
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNewName, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getNewName, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNewName=st=>>" + backJson);
         return backJson;
     }
@@ -279,10 +273,9 @@ public class FHttp : MonoBehaviour
         JsonData json = new JsonData();
         setInitMyJsonDataZBS(json);
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getWinner, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getWinner, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getWinner=st=>>" + backJson);
         return backJson;
     }
@@ -297,10 +290,9 @@ public class FHttp : MonoBehaviour
         setInitMyJsonDataZBS(json);
         json["tel"] = phone;
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getPhoneNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getPhoneNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getPhoneNum=st=>>" + backJson);
         return backJson;
     }
@@ -321,10 +313,9 @@ public class FHttp : MonoBehaviour
         json["vipLv"] = 0;
         json["nick"] = GameBean.nickName;
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrlNew);
-        backJson = ht.HttpGet(Contant.URL_getNewScore, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getNewScore, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getNewScore=st=>>" + backJson);
         return backJson;
     }
@@ -337,10 +328,9 @@ public class FHttp : MonoBehaviour
         JsonData json = new JsonData();
         setInitMyJsonData(json);
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrl);
-        backJson = ht.HttpGet(Contant.URL_getQB, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getQB, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("http_getQB=st=>>" + backJson);
         return backJson;
     }
@@ -355,10 +345,9 @@ public class FHttp : MonoBehaviour
         setInitMyJsonData(json);
         json["qqNum"] = qqNum;
 
-        string backJson = string.Empty;
         HttpTools ht = new HttpTools();
         Contant.setURL(Contant.serverUrl);
-        backJson = ht.HttpGet(Contant.URL_getQQNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
+        string backJson = ht.HttpGet(Contant.URL_getQQNum, "?json=" + Uri.EscapeDataString(json.ToJson()));
         Debug.Log("getQQNum=st=>>" + backJson);
 
         return backJson;
@@ -414,7 +403,7 @@ public class FHttp : MonoBehaviour
         return json;
     }
 
-    public static string put2(string type, string st)
+    public static string putRaw(string type, string st)
     {
         json += "\"" + type + "\":" + st + ",";
         return json;
@@ -626,8 +615,7 @@ public class HttpTools
             instream = response.GetResponseStream();
 
 
-            string target = string.Empty;
-            target = GameDataController.s_gameDataController.localDataController.downLoadDatapath;
+            string target = GameDataController.s_gameDataController.localDataController.downLoadDatapath;
 
             //保存的路径
             Debug.Log(target);
@@ -660,7 +648,7 @@ public class HttpTools
         return "ok";
     }
 
-    public string HttpPost22(string Url, string postDataStr)
+    public string HttpPostGb2312(string Url, string postDataStr)
     {
         UnityEngine.Debug.LogError("开始上传存档");
         BearMainController.s_bearMainController.loggerr += "开始上传存档";

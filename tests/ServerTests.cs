@@ -114,7 +114,7 @@ public class ServerTests
             FHttp.http_getQB(),
             FHttp.getQQNum("555"),
             ht.HttpPost(Contant.serverUrl + "/post.do", "json={\"p\":\"POST1\"}"),
-            ht.HttpPost22(Contant.serverUrl + "/post.do", "json={\"p\":\"玩家\"}"),
+            ht.HttpPostGb2312(Contant.serverUrl + "/post.do", "json={\"p\":\"玩家\"}"),
         };
     }
 
