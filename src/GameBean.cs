@@ -154,17 +154,17 @@ public class GameBean
 			DataCollect dataCollect = GameData.DATA_Collect[n];
 			BeanCollect beanCollect = new BeanCollect();
 			beanCollect.id = dataCollect.id;
-			for (int num = 0; num < dataCollect.getGuanID.Length; num++)
+			for (int j = 0; j < dataCollect.getGuanID.Length; j++)
 			{
 				beanCollect.process.Add(0);
 			}
 			GameBean.beanCollect.Add(beanCollect);
 		}
 		beanDayMission.Clear();
-		for (int num2 = 0; num2 < GameData.ToDayMissions.Count; num2++)
+		for (int i = 0; i < GameData.ToDayMissions.Count; i++)
 		{
 			BeanDayMission beanDayMission = new BeanDayMission();
-			beanDayMission.id = GameData.ToDayMissions[num2].id;
+			beanDayMission.id = GameData.ToDayMissions[i].id;
 			GameBean.beanDayMission.Add(beanDayMission);
 		}
 	}
@@ -321,10 +321,9 @@ public class GameBean
 	/// </summary>
 	public string ToJson()
 	{
-		string text = string.Empty;
 		// powerDate is stored as Ticks so the refill deadline survives a restart and is read back
 		// into oldPowerDate.
-		text = string.Format("\"player_Lv\":\"{0}\",\"player_petLv\":\"{1}\",\"player_propNum\":\"{2}\",\"player_gold\":\"{3}\",\"player_diamond\":\"{4}\",\"player_power\":\"{5}\",\"player_powerMax\":\"{6}\",\"player_powerTime\":\"{7}\",\"player_vipLv\":\"{8}\",\"player_lastLoginTime\":\"{9}\",\"player_loginCount\":\"{10}\",\"player_huoyue\":\"{11}\",\"player_huoyueState\":\"{12}\",\"beanZhang\":{13},\"beanChengjiu\":{14},\"beanCollect\":{15},\"player_selectPlayerID\":\"{16}\",\"player_selectPetID\":\"{17}\",\"isBuyBear3\":\"{18}\",\"player_buyGoldCount\":\"{19}\",\"player_buyPowerCount\":\"{20}\",\"beanRenwu\":{21},\"alreadyRewardEmailList\":\"{22}\",\"player_isFirstLogin\":\"{23}\",\"curGuideId\":\"{24}\",\"powerDate\":\"{25}\",\"talkingDataYinDaoStep\":\"{26}\",\"player_zhangIndex\":\"{27}\",\"player_guanIndex\":\"{28}\",\"player_alreadyEmails\":\"{29}\",\"payMoni_res\":\"{30}\",\"payMoni_player\":\"{31}\",\"payMoni_item\":\"{32}\",\"awardBox\":\"{33}\",\"payXinshoulibao\":\"{34}\",\"nickName\":{35}", player_LvToJson(), player_petLvToJson(), player_propNumToJson(), player_gold, player_diamond, player_power, player_powerMax, player_powerTime, player_vipLv, player_lastLoginTime, player_loginCount, player_huoyue, player_huoyueStateToJson(), BeanZhangToJson(), chengjiuToJson(), BeanCollectToJson(), player_selectPlayerID, player_selectPetID, player_isBuyBear3, player_buyGoldCount, player_buyPowerCount, renwuToJson(), alreadyRewardEmailListToJson(), player_isFirstLogin, curGuideId, powerDate.Ticks, talkingDataYinDaoStep, zhangIndex, guanIndex, alreadyEmailistToJson(), payMoni_res, payMoni_player, payMoni_item, awardBoxlistToJson(), payXinshoulibao, new JsonData(nickName).ToJson());
+		string text = string.Format("\"player_Lv\":\"{0}\",\"player_petLv\":\"{1}\",\"player_propNum\":\"{2}\",\"player_gold\":\"{3}\",\"player_diamond\":\"{4}\",\"player_power\":\"{5}\",\"player_powerMax\":\"{6}\",\"player_powerTime\":\"{7}\",\"player_vipLv\":\"{8}\",\"player_lastLoginTime\":\"{9}\",\"player_loginCount\":\"{10}\",\"player_huoyue\":\"{11}\",\"player_huoyueState\":\"{12}\",\"beanZhang\":{13},\"beanChengjiu\":{14},\"beanCollect\":{15},\"player_selectPlayerID\":\"{16}\",\"player_selectPetID\":\"{17}\",\"isBuyBear3\":\"{18}\",\"player_buyGoldCount\":\"{19}\",\"player_buyPowerCount\":\"{20}\",\"beanRenwu\":{21},\"alreadyRewardEmailList\":\"{22}\",\"player_isFirstLogin\":\"{23}\",\"curGuideId\":\"{24}\",\"powerDate\":\"{25}\",\"talkingDataYinDaoStep\":\"{26}\",\"player_zhangIndex\":\"{27}\",\"player_guanIndex\":\"{28}\",\"player_alreadyEmails\":\"{29}\",\"payMoni_res\":\"{30}\",\"payMoni_player\":\"{31}\",\"payMoni_item\":\"{32}\",\"awardBox\":\"{33}\",\"payXinshoulibao\":\"{34}\",\"nickName\":{35}", player_LvToJson(), player_petLvToJson(), player_propNumToJson(), player_gold, player_diamond, player_power, player_powerMax, player_powerTime, player_vipLv, player_lastLoginTime, player_loginCount, player_huoyue, player_huoyueStateToJson(), BeanZhangToJson(), chengjiuToJson(), BeanCollectToJson(), player_selectPlayerID, player_selectPetID, player_isBuyBear3, player_buyGoldCount, player_buyPowerCount, renwuToJson(), alreadyRewardEmailListToJson(), player_isFirstLogin, curGuideId, powerDate.Ticks, talkingDataYinDaoStep, zhangIndex, guanIndex, alreadyEmailistToJson(), payMoni_res, payMoni_player, payMoni_item, awardBoxlistToJson(), payXinshoulibao, new JsonData(nickName).ToJson());
 		return "{" + text + "}";
 	}
 
@@ -348,9 +347,7 @@ public class GameBean
 		}
 		DateTime d = Convert.ToDateTime(date1);
 		DateTime d2 = Convert.ToDateTime(date2);
-		TimeSpan timeSpan = d2.Date.Subtract(d.Date);
-		int days = timeSpan.Days;
-		return days;
+		return d2.Date.Subtract(d.Date).Days;
 	}
 
 	/// <summary>
@@ -360,12 +357,12 @@ public class GameBean
 	public void initLoginData()
 	{
 		Debug.Log(player_lastLoginTime);
-		int num = getDays(player_lastLoginTime, getStringDate());
-		if (num == 0)
+		int days = getDays(player_lastLoginTime, getStringDate());
+		if (days == 0)
 		{
 			isReward = 0;
 		}
-		else if (num == 1)
+		else if (days == 1)
 		{
 			isReward = 1;
 			if (player_loginCount >= 6)
@@ -382,7 +379,7 @@ public class GameBean
 			isReward = 1;
 			player_loginCount = 0;
 		}
-		Debug.Log(num);
+		Debug.Log(days);
 		// On a reward day, new missions are rolled and the saved progress is replaced.
 		if (isReward == 1)
 		{
@@ -523,14 +520,14 @@ public class GameBean
 	/// </summary>
 	public static int getGuanJindu()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < beanZhang.Count; i++)
 		{
 			for (int j = 0; j < beanZhang[i].guan.Count; j++)
 			{
 				if (beanZhang[i].guan[j].state > 0)
 				{
-					num++;
+					count++;
 				}
 				else
 				{
@@ -538,6 +535,6 @@ public class GameBean
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 }
