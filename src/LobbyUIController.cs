@@ -75,7 +75,7 @@ public class LobbyUIController : MonoBehaviour {
     public RectTransform playerNameList;
     public RectTransform petNameList;
 
-    internal int labelIndex;   // 宠物 0，玩家 1
+    internal int labelIndex;   // 玩家 0，宠物 1
     #endregion
 
     #region Mask
@@ -172,7 +172,7 @@ public class LobbyUIController : MonoBehaviour {
             yield return new WaitForEndOfFrame();
         }
         
-        GameObject obj = GameObject.Instantiate(Resources.Load("Prefabs/Lobby/SelectLevelUI", typeof(GameObject)) as GameObject) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load("Prefabs/Lobby/SelectLevelUI", typeof(GameObject)) as GameObject);
         // The prefab is placed under the grandparent of menuUI so it sits beside the menu rather
         // than inside it, with position and scale reset for the new parent.
         obj.transform.parent = menuUI.transform.parent.parent;
@@ -304,11 +304,11 @@ public class LobbyUIController : MonoBehaviour {
     public void backChengjiu() {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
         RectTransform backButton = chengjiuUI.transform.FindChild("backToMenu") as RectTransform;
-        RectTransform backToMenu = chengjiuUI.transform.FindChild("back") as RectTransform;
+        RectTransform backPanel = chengjiuUI.transform.FindChild("back") as RectTransform;
         RectTransform item = chengjiuUI.transform.FindChild("item") as RectTransform;
 
         backButton.DOAnchorPos(new Vector2(-80, backButton.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
-        backToMenu.DOAnchorPos(new Vector2(820, backToMenu.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
+        backPanel.DOAnchorPos(new Vector2(820, backPanel.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
         item.DOAnchorPos(new Vector2(item.anchoredPosition.x, -50), actionTime).SetEase(Ease.InOutQuad);
         // The 0.5 s delay lets the 0.3 s slide-out finish before the menu is restored.
         Invoke("backChengjiuEnd", 0.5f);
@@ -326,11 +326,11 @@ public class LobbyUIController : MonoBehaviour {
     /// <summary> 打开任务界面 </summary>
     public void showChengjiuUI() {            // 显示成就
         RectTransform backButton = chengjiuUI.transform.FindChild("backToMenu") as RectTransform;
-        RectTransform backToMenu = chengjiuUI.transform.FindChild("back") as RectTransform;
+        RectTransform backPanel = chengjiuUI.transform.FindChild("back") as RectTransform;
         RectTransform item = chengjiuUI.transform.FindChild("item") as RectTransform;
 
         backButton.DOAnchorPos(new Vector2(35, backButton.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
-        backToMenu.DOAnchorPos(new Vector2(352, backToMenu.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
+        backPanel.DOAnchorPos(new Vector2(352, backPanel.anchoredPosition.y), actionTime).SetEase(Ease.InOutQuad);
         item.DOAnchorPos(new Vector2(item.anchoredPosition.x, 50), actionTime).SetEase(Ease.InOutQuad);
         InitChengjiuItem();
     }
@@ -338,12 +338,12 @@ public class LobbyUIController : MonoBehaviour {
     /// <summary> 显示成就条目 </summary>
     public void InitChengjiuItem() {
         if (chengjiuUI) {
-            Text herolv = chengjiuUI.transform.Find("item/item1/num").GetComponent<Text>();
-            Text enimenum = chengjiuUI.transform.Find("item/item2/num").GetComponent<Text>();
-            Text expnum = chengjiuUI.transform.Find("item/item3/num").GetComponent<Text>();
-            herolv.text = GameBean.player_propNum[0] + string.Empty;
-            enimenum.text = GameBean.player_propNum[1] + string.Empty;
-            expnum.text = GameBean.player_propNum[2] + string.Empty;
+            Text item1Num = chengjiuUI.transform.Find("item/item1/num").GetComponent<Text>();
+            Text item2Num = chengjiuUI.transform.Find("item/item2/num").GetComponent<Text>();
+            Text item3Num = chengjiuUI.transform.Find("item/item3/num").GetComponent<Text>();
+            item1Num.text = GameBean.player_propNum[0] + string.Empty;
+            item2Num.text = GameBean.player_propNum[1] + string.Empty;
+            item3Num.text = GameBean.player_propNum[2] + string.Empty;
         }
     }
 
@@ -772,12 +772,12 @@ public class LobbyUIController : MonoBehaviour {
 
 
     /// <summary> 切换玩家选择</summary>   
-    public void selectLabelPlayer(bool isA) {
+    public void selectLabelPlayer(bool isOn) {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
         DataBeanMenuUI.Instance.CloseSkelUpgrade();
         // Toggle callbacks also fire when a toggle turns off; only the turning-on call does
         // anything, and re-selecting the current tab does nothing.
-        if (!isA) {
+        if (!isOn) {
             return;
         }
         if (labelIndex == 0) {
@@ -796,10 +796,10 @@ public class LobbyUIController : MonoBehaviour {
         m_dataBeanMenuUI.setPlayerInfor();
     }
     /// <summary> 切换宠物选择 </summary>
-    public void selectLabelPet(bool isA) {
+    public void selectLabelPet(bool isOn) {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
 
-        if (!isA) {
+        if (!isOn) {
             return;
         }
 
