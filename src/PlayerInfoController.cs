@@ -46,9 +46,7 @@ public class PlayerInfoController
 	
 	private void IniFunc()
 	{
-		PlayerInfoStructController.PlayerInfoStruct _PlayerInfoStruct;
-		_PlayerInfoStruct = new PlayerInfoStructController.PlayerInfoStruct();
-			_PlayerInfoStruct = new PlayerInfoStructController.PlayerInfoStruct();
+		PlayerInfoStructController.PlayerInfoStruct _PlayerInfoStruct = new PlayerInfoStructController.PlayerInfoStruct();
 			
 			_PlayerInfoStruct.userPlayerInfoStruct.userNickName = "Lalala";
 			_PlayerInfoStruct.userPlayerInfoStruct.userRoleSex = 0;

@@ -6,7 +6,7 @@ public class UnderAttackFont : MonoBehaviour {
     public GameObject attNum;
 
     public string showString;
-    private Text attnnum;
+    private Text attNumText;
     private float timer = 0;
     private float moveY;
     private bool isDes = false;
@@ -24,9 +24,9 @@ public class UnderAttackFont : MonoBehaviour {
     /// </summary>
     private void showAttNum()
     {
-        attnnum = GetComponent<Text>();
+        attNumText = GetComponent<Text>();
 
-        attnnum.text = showString;
+        attNumText.text = showString;
        
     }
 
@@ -36,12 +36,12 @@ public class UnderAttackFont : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (attnnum == null)
+        if (attNumText == null)
         {
             return;   
         }
         alpha -= Time.deltaTime;
-        attnnum.color = new Color(1, 1, 1, alpha);
+        attNumText.color = new Color(1, 1, 1, alpha);
 
         moveY += Time.deltaTime;
         this.transform.position = new Vector3(this.transform.position.x, moveY, transform.position.z);
@@ -49,7 +49,7 @@ public class UnderAttackFont : MonoBehaviour {
         if (timer >= 0.8f && isDes==false)
         {
             isDes = true;
-            attnnum.color = new Color(1, 1, 1, 1);
+            attNumText.color = new Color(1, 1, 1, 1);
             timer = 0;
             BearMainController.s_bearMainController.SpawnPoolManagerControllerMemory.DespawnObject(this.gameObject);
         }
